@@ -20,3 +20,8 @@ public class ItemData
     [Multiline(2)]
     public string text;
 }
+
+[Serializable]
+public class ItemDataList : ReorderableArray<ItemData>
+{
+}

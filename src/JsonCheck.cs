@@ -19,7 +19,7 @@ public class JsonCheck
 
 	public static IEnumerator IRequestWWW() 
 	{
-		var adcheck_url = StringBuild ("https://game-server.example/","snowtown","/json/jsoncheck.php?version=","101","&os=","android");
+		var adcheck_url = StringBuild (ServerExamination.BaseURL,"json/jsoncheck.php?version=","101","&os=","android");
 
 		// Request the URL you want with UnityWebRequest.Get
 		using (UnityWebRequest request = UnityWebRequest.Get (adcheck_url))

@@ -8,10 +8,10 @@ public class UIManager : MonoBehaviour {
   public UI_Toolbar tool;
   public UI_Menu menu;
   public UI_Joint joint;
-  public UI_Hint hint;
+  public UI.UIHint hint;
   public UI_Clear clear;
   public UI_Text text;
-  public UI_Character chara;
+  public UICharacters chara;
   public UI_BackLog log;
   public UI_Fade fade;
 

@@ -100,13 +100,13 @@ namespace UI
         {
             if (!IsDLFinish)
             {
-                yield return hintdl.Init(1, new string[] { paths[0] });
+                yield return hintdl.Init(stageindex, new string[] { paths[0] });
                 datas.Add(hintdl.GetData("hint01"));
 
-                yield return hintdl.Init(1, new string[] { paths[1] });
+                yield return hintdl.Init(stageindex, new string[] { paths[1] });
                 datas.Add(hintdl.GetData("hint02"));
 
-                yield return hintdl.Init(1, new string[] { paths[2] });
+                yield return hintdl.Init(stageindex, new string[] { paths[2] });
                 datas.Add(hintdl.GetData("answer"));
 
                 IsDLFinish = true;

@@ -1,0 +1,1 @@
+ad-one,ad-two,ad-three
