@@ -52,14 +52,10 @@ public class MediaPlayerCtrl : MonoBehaviour
 		StartCoroutine(IPlay());
 	}
 
-	// The movie plays for 5 game seconds; a player whose object was switched off does not finish.
+	// The movie plays for 5 game seconds (switching its object off stops it, as the engine does).
 	IEnumerator IPlay()
 	{
 		yield return new WaitForSeconds(5f);
-		if (!gameObject.activeInHierarchy)
-		{
-			yield break;
-		}
 		System.Console.WriteLine("[movie] end");
 		if (OnEnd != null)
 		{

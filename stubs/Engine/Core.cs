@@ -154,8 +154,16 @@ namespace UnityEngine
 		{
 			var m = Find(GetType(), method, args.Length);
 			if (m == null) return false;
-			var result = m.Invoke(this, args);
-			if (result is IEnumerator e) StartCoroutine(e);
+			try
+			{
+				var result = m.Invoke(this, args);
+				if (result is IEnumerator e) StartCoroutine(e);
+			}
+			catch (TargetInvocationException e)
+			{
+				// As in the engine, a failing message is logged and the frame goes on.
+				Debug.LogException(e.InnerException);
+			}
 			return true;
 		}
 

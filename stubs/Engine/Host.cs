@@ -31,7 +31,11 @@ namespace UnityEngine
 		/// <summary>Destroys everything, persistent objects too, and sets the clock to zero.</summary>
 		public static void Reset()
 		{
-			foreach (var go in objects.ToList()) Kill(go);
+			// OnDestroy may create a singleton again, so kill until nothing is left alive.
+			for (var live = objects.ToList(); live.Count > 0; live = objects.Where(o => !o.destroyed).ToList())
+			{
+				foreach (var go in live) Kill(go);
+			}
 			objects.Clear();
 			coroutines.Clear();
 			pendingAwake.Clear();
@@ -130,8 +134,8 @@ namespace UnityEngine
 		{
 			foreach (var b in pendingAwake.ToList())
 			{
-				if (b.destroyed || !b.gameObject.activeInHierarchy) continue;
-				pendingAwake.Remove(b);
+				// An Awake that adds components awakes them itself: each is taken once.
+				if (b.destroyed || !b.gameObject.activeInHierarchy || !pendingAwake.Remove(b)) continue;
 				b.awoken = true;
 				b.Send("Awake");
 			}
