@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class ServiceTests : GameTest
+{
+	static bool Draw(int rate, int seed)
+	{
+		var pack = Get<OsusumePack>();
+		typeof(OsusumePack).GetField("rate", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pack, rate);
+		UnityEngine.Random.InitState(seed);
+		return pack.EnableDisplay();
+	}
+
+	[Fact]
+	public void OsusumePack_WithAdsAndAHighRate_LoadsThePackAndShows()
+	{
+		Load("Title");
+		Assert.True(Draw(10, 1));
+		Assert.Contains("[web] load " + Environment.GetEnvironmentVariable("GAME_SERVER_URL") + "osusume/osusumepack.php?fid=10222&os=android&version=101&unique_id=", Out);
+		Run("OsusumePack.Display");
+		Assert.True(Get<OsusumePack>().ViewStat);
+		Assert.Contains("[web] visible true", Out);
+	}
+
+	[Fact]
+	public void OsusumePack_ShownOnlyWhenTheDrawIsUnderTheRate()
+	{
+		Load("Title");
+		UnityEngine.Random.InitState(5);
+		int draw = UnityEngine.Random.Range(1, 10);
+		Assert.False(Draw(draw, 5));
+		Assert.False(Start.Find("sprite").GetComponent<Collider2D>().enabled);
+		Assert.DoesNotContain("[web] load", Out);
+		Run("OsusumePack.Display");
+		Assert.False(Get<OsusumePack>().ViewStat);
+		Assert.True(Draw(draw + 1, 5));
+	}
+
+	[Fact]
+	public void Review_TapReview_OpensTheStoreAddressFromTitle()
+	{
+		Load("Title");
+		Run("Review.PreReview");
+		Assert.Contains("[url] https://store.example/review\n", Out);
+		Assert.Equal(1, PlayerPrefs.GetInt("ReviewFin"));
+		Assert.True(AdInterstitial.IsExclusion);
+	}
+
+	[Fact]
+	public void Review_ReviewAgainReportAndMoreApps_OpenTheirAddressesAndSetExclusion()
+	{
+		PlayerPrefs.SetInt("ReviewFin", 1);
+		Load("Title");
+		var opens = new[]
+		{
+			"Review.PreReview", "https://store.example/review",
+			"Review.PreReport", "mailto:support@mail.example?subject=" + WWW.EscapeURL("雪の降る街_android：不具合報告") + "ver101",
+			"Review.PreAsobi", "http://more-apps.example/",
+		};
+		for (int i = 0; i < opens.Length; i += 2)
+		{
+			AdInterstitial.IsExclusion = false;
+			int n = Out.Length;
+			Run(opens[i]);
+			Assert.Contains("[url] " + opens[i + 1] + "\n", Out.Substring(n));
+			Assert.True(AdInterstitial.IsExclusion);
+		}
+		Assert.Equal(1, PlayerPrefs.GetInt("ReviewFin"));
+	}
+
+	[Fact]
+	public void JsonCheck_ReadsTheAdListFromTheServer()
+	{
+		JsonCheck.jsonreadget.Clear();
+		Run("JsonCheck.IRequestWWW\nwait 0.1");
+		Assert.Equal(new[] { "ad-one", "ad-two", "ad-three" }, JsonCheck.jsonreadget);
+	}
+
+	[Fact]
+	public void JsonCheck_DropsEmptyPieces_MissingOrEmptyFileKeepsTheList()
+	{
+		var dir = Directory.CreateTempSubdirectory().FullName;
+		try
+		{
+			Directory.CreateDirectory(Path.Combine(dir, "json"));
+			var file = Path.Combine(dir, "json", "jsoncheck.php");
+			File.WriteAllText(file, "a,,b,");
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", new Uri(dir + "/").AbsoluteUri);
+			Run("JsonCheck.IRequestWWW\nwait 0.1");
+			Assert.Equal(new[] { "a", "b" }, JsonCheck.jsonreadget);
+			File.WriteAllText(file, "");
+			Run("JsonCheck.IRequestWWW\nwait 0.1");
+			Assert.Equal(new[] { "a", "b" }, JsonCheck.jsonreadget);
+			File.Delete(file);
+			Run("JsonCheck.IRequestWWW\nwait 0.1");
+			Assert.Equal(new[] { "a", "b" }, JsonCheck.jsonreadget);
+		}
+		finally
+		{
+			Directory.Delete(dir, true);
+		}
+	}
+
+	[Fact]
+	public void Points_BalanceKeptInPlayerPrefs()
+	{
+		Load("Title");
+		Run("PointManager.InitPoint\nPointManager.Change 5");
+		Assert.Equal(15, PlayerPrefs.GetInt("Point"));
+	}
+
+	[Fact]
+	public void Points_InitPointAddsInitPointToTheBalance()
+	{
+		Load("Title");
+		PlayerPrefs.SetInt("Point", 3);
+		PlayerPrefs.SetInt("Init_Point", 4);
+		Run("PointManager.InitPoint");
+		Assert.Equal(7, PlayerPrefs.GetInt("Point"));
+	}
+}
