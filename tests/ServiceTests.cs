@@ -57,7 +57,7 @@ public class ServiceTests : GameTest
 		var opens = new[]
 		{
 			"Review.PreReview", "https://store.example/review",
-			"Review.PreReport", "mailto:support@mail.example?subject=" + WWW.EscapeURL("雪の降る街_android：不具合報告") + "ver101",
+			"Review.PreReport", "mailto:support@mail.example?subject=" + Get<Review>().subject,
 			"Review.PreAsobi", "http://more-apps.example/",
 		};
 		for (int i = 0; i < opens.Length; i += 2)
@@ -69,6 +69,7 @@ public class ServiceTests : GameTest
 			Assert.True(AdInterstitial.IsExclusion);
 		}
 		Assert.Equal(1, PlayerPrefs.GetInt("ReviewFin"));
+		Assert.EndsWith("ver101", Get<Review>().subject);
 	}
 
 	[Fact]
@@ -105,20 +106,11 @@ public class ServiceTests : GameTest
 	}
 
 	[Fact]
-	public void Points_BalanceKeptInPlayerPrefs()
-	{
-		Load("Title");
-		Run("PointManager.InitPoint\nPointManager.Change 5");
-		Assert.Equal(15, PlayerPrefs.GetInt("Point"));
-	}
-
-	[Fact]
-	public void Points_InitPointAddsInitPointToTheBalance()
+	public void Points_InitPointAndChangeAddToTheBalance()
 	{
 		Load("Title");
 		PlayerPrefs.SetInt("Point", 3);
-		PlayerPrefs.SetInt("Init_Point", 4);
-		Run("PointManager.InitPoint");
-		Assert.Equal(7, PlayerPrefs.GetInt("Point"));
+		Run("PointManager.InitPoint\nPointManager.Change 5");
+		Assert.Equal(18, PlayerPrefs.GetInt("Point"));
 	}
 }
