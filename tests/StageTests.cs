@@ -44,7 +44,13 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
-	public void Stage02_MemoPcCdAndDoorCode_OpenTheDoor() { PlayToTheDoor(2, "item_2_notes"); }
+	public void Stage02_MemoPcCdAndDoorCode_OpenTheDoor()
+	{
+		PlayToTheDoor(2, "item_2_notes");
+		Assert.Contains("st02up.pcbtns[0] st02up.pcbtns[2] ", Show());
+		Run("click PCBtnCol2");
+		Assert.DoesNotContain("st02up.pcbtns[2]", Show());
+	}
 
 	[Fact]
 	public void Stage03_KeyGeneratorWiringAndLights_CutToThePantryAndClear()
