@@ -50,6 +50,13 @@ public abstract class GameTest : IDisposable
 		return Show().Split('\n').Where(l => l.StartsWith(label + ": ")).Select(l => l.Substring(label.Length + 2)).FirstOrDefault();
 	}
 
+	/// <summary>The field paths that Show lists as shown for a script type.</summary>
+	protected static string[] ShownBy(string type)
+	{
+		var line = Shown("shown: " + type);
+		return line == null ? new string[0] : line.Split(' ');
+	}
+
 	protected static T Get<T>() where T : Component
 	{
 		return Host.Objects.Select(g => g.GetComponent<T>()).First(c => c != null);

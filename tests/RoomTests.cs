@@ -12,13 +12,6 @@ public class RoomTests : GameTest
 		Run("wait 4\nBtnManager.BtnBack");
 	}
 
-	/// <summary>The field paths Show lists as shown for a component type.</summary>
-	static string[] On(string type)
-	{
-		var line = Show().Split('\n').FirstOrDefault(l => l.StartsWith("shown: " + type + ": "));
-		return line == null ? new string[0] : line.Substring(9 + type.Length).Split(' ');
-	}
-
 	[Fact]
 	public void ArrowsMoveBetweenRoomsAndLockedDoorsShowTheirCloseUp()
 	{
@@ -41,26 +34,26 @@ public class RoomTests : GameTest
 		Stage3();
 		Run("GameManager.OnScr03Book\nGameManager.OnScr03UpBook 1\nGameManager.OnScr03UpBook 1\nwait 1");
 		Assert.Equal("Up_Scr03_Book", Shown("close-up"));
-		Assert.Contains("commonscr03.bookopen", On("Manager03"));
-		Assert.Contains("commonscr03.scr04books[1]", On("Manager03"));
-		Assert.DoesNotContain("commonscr03.scr04books[0]", On("Manager03"));
+		Assert.Contains("commonscr03.bookopen", ShownBy("Manager03"));
+		Assert.Contains("commonscr03.scr04books[1]", ShownBy("Manager03"));
+		Assert.DoesNotContain("commonscr03.scr04books[0]", ShownBy("Manager03"));
 
 		Run("BtnManager.BtnBack\nGameManager.OnScr03Bag\nGameManager.OnScr03UpBag");
-		Assert.Contains("commonscr03.bagopen", On("Manager03"));
+		Assert.Contains("commonscr03.bagopen", ShownBy("Manager03"));
 		Run("GameManager.OnScr03UpBag\nBtnManager.BtnBack\nGameManager.OnScr03Generator\nGameManager.OnScr03UpGen");
-		Assert.DoesNotContain("commonscr03.bagopen", On("Manager03"));
-		Assert.Contains("commonscr03.genopen", On("Manager03"));
+		Assert.DoesNotContain("commonscr03.bagopen", ShownBy("Manager03"));
+		Assert.Contains("commonscr03.genopen", ShownBy("Manager03"));
 		Run("BtnManager.BtnBack\nGameManager.OnScr04Drawer\nGameManager.OnUpScr04Drawer");
-		Assert.Contains("commonscr04.drawer", On("Manager03"));
+		Assert.Contains("commonscr04.drawer", ShownBy("Manager03"));
 		Run("BtnManager.BtnBack\nGameManager.OnScr05LockerTop\nGameManager.OnScr05UpLockerTopLeft");
-		Assert.Contains("commonscr05.lockertopl", On("Manager03"));
+		Assert.Contains("commonscr05.lockertopl", ShownBy("Manager03"));
 		Run("BtnManager.BtnBack\nGameManager.OnScr02Switch\nGameManager.OnScr02UpSwitch");
-		Assert.Contains("commonscr02.scr02s[1]", On("Manager03"));
-		Assert.DoesNotContain("commonscr02.scr02s[0]", On("Manager03"));
+		Assert.Contains("commonscr02.scr02s[1]", ShownBy("Manager03"));
+		Assert.DoesNotContain("commonscr02.scr02s[0]", ShownBy("Manager03"));
 		Run("LoftShelf.OnTopShelf");
-		Assert.Equal(new[] { "shelftopopen" }, On("LoftShelf"));
+		Assert.Equal(new[] { "shelftopopen" }, ShownBy("LoftShelf"));
 		Run("LoftShelf.OnTopShelf");
-		Assert.Empty(On("LoftShelf"));
+		Assert.Empty(ShownBy("LoftShelf"));
 		foreach (var sound in new[] { "zipper1", "shelfopen", "drawer", "locker" }) Assert.Contains("[audio] play " + sound, Out);
 	}
 
@@ -70,12 +63,12 @@ public class RoomTests : GameTest
 		Stage3();
 		Run("GameManager.OnScr03Bag\nGameManager.OnScr03Meter");
 		Assert.Equal("Up_Scr03_Bag Up_Scr03_Meter", Shown("close-up"));
-		Assert.DoesNotContain("screen_set[3]", On("ScreenManager"));
+		Assert.DoesNotContain("screen_set[3]", ShownBy("ScreenManager"));
 		Run("BtnManager.BtnBack");
 		Assert.Equal("Up_Scr03_Bag", Shown("close-up"));
 		Run("BtnManager.BtnBack");
 		Assert.Equal("none", Shown("close-up"));
-		Assert.Contains("screen_set[3]", On("ScreenManager"));
+		Assert.Contains("screen_set[3]", ShownBy("ScreenManager"));
 		Assert.Equal("top bottom action move(left right center)", Shown("panels"));
 	}
 
@@ -92,9 +85,9 @@ public class RoomTests : GameTest
 		Assert.EndsWith("(state none)", Shown("items"));
 
 		Run("ItemBag.OnBag");
-		Assert.Contains("bagbase", On("ItemBag"));
+		Assert.Contains("bagbase", ShownBy("ItemBag"));
 		Run("ItemBag.OnBag\nwait 0.2");
-		Assert.DoesNotContain("bagbase", On("ItemBag"));
+		Assert.DoesNotContain("bagbase", ShownBy("ItemBag"));
 
 		Run("BtnManager.BtnBack\nBtnManager.BtnItemSelect ItemBox1\nBtnManager.BtnMoveLeft\nGameManager.OnScr02Sofa\nGameManager.OnUpSofaUnderKira");
 		Assert.Equal("item_3_key none none none none none none none (state item_3_key_use)", Shown("items"));

@@ -5,11 +5,6 @@ using Xunit;
 
 public class SceneTests : GameTest
 {
-	static string[] Visible(string type)
-	{
-		return (Shown("shown: " + type) ?? "").Split(' ');
-	}
-
 	string Said(string script)
 	{
 		int n = Out.Length;
@@ -22,18 +17,18 @@ public class SceneTests : GameTest
 	{
 		Load("Openning");
 		Run("wait 6.6");
-		Assert.DoesNotContain("btns[0]", Visible("Openning"));
+		Assert.DoesNotContain("btns[0]", ShownBy("Openning"));
 		Run("wait 0.2");
 		var taps = new[] { 1, 2, 3, 3, 3, 4, 4, 5, 5, 6 };
 		for (int i = 0; i < taps.Length - 1; i++)
 		{
-			Assert.Contains("btns[" + (taps[i] - 1) + "]", Visible("Openning"));
+			Assert.Contains("btns[" + (taps[i] - 1) + "]", ShownBy("Openning"));
 			Run("Openning.OnBtn0" + taps[i]);
-			Assert.DoesNotContain("btns[" + (taps[i] - 1) + "]", Visible("Openning"));
+			Assert.DoesNotContain("btns[" + (taps[i] - 1) + "]", ShownBy("Openning"));
 			Run("wait 9");
 		}
-		Assert.Contains("opscene[5]", Visible("Openning"));
-		Assert.Contains("btns[5]", Visible("Openning"));
+		Assert.Contains("opscene[5]", ShownBy("Openning"));
+		Assert.Contains("btns[5]", ShownBy("Openning"));
 		Run("Openning.OnBtn06\nwait 3.1");
 		Assert.Equal("Stage01 stage_num 1", Shown("scene"));
 	}
@@ -43,8 +38,8 @@ public class SceneTests : GameTest
 	{
 		PlayerPrefs.SetInt("ClearStage1", 1);
 		Load("Select");
-		Assert.Contains("stagecols[1]", Visible("SelectManager"));
-		Assert.DoesNotContain("stagecols[2]", Visible("SelectManager"));
+		Assert.Contains("stagecols[1]", ShownBy("SelectManager"));
+		Assert.DoesNotContain("stagecols[2]", ShownBy("SelectManager"));
 		Run("SelectManager.OnStageBtn Stage02\nwait 1");
 		Assert.StartsWith("Stage02", Shown("scene"));
 		Load("Select");
@@ -68,7 +63,7 @@ public class SceneTests : GameTest
 
 	static void TapWhenShown(string type, string wait)
 	{
-		Assert.Contains("btn", Visible(type));
+		Assert.Contains("btn", ShownBy(type));
 		Run(type + ".OnTapBtn\nwait " + wait);
 	}
 
@@ -113,18 +108,18 @@ public class SceneTests : GameTest
 		Assert.Contains("[audio] play helicopter", Said("wait 12"));
 		Assert.Contains("[movie] play", Out);
 		Run("wait 10.5");
-		Assert.Contains("btns", Visible("Result"));
-		Assert.DoesNotContain("block", Visible("Result"));
+		Assert.Contains("btns", ShownBy("Result"));
+		Assert.DoesNotContain("block", ShownBy("Result"));
 		Assert.Contains("[url] http://line-friends.example/", Said("Result.OnLineFriends"));
 		Run("Result.OnReviewNo\nwait 3.1");
 		Assert.StartsWith("Title", Shown("scene"));
 
 		Load("Result");
 		Run("wait 17");
-		Assert.Contains("movskip", Visible("Result"));
+		Assert.Contains("movskip", ShownBy("Result"));
 		Run("Result.OnMovieSkip\nwait 3.3");
-		Assert.DoesNotContain("mov", Visible("Result"));
-		Assert.Contains("btns", Visible("Result"));
+		Assert.DoesNotContain("mov", ShownBy("Result"));
+		Assert.Contains("btns", ShownBy("Result"));
 	}
 
 	[Fact]
@@ -140,13 +135,13 @@ public class SceneTests : GameTest
 	{
 		Load("Stage07");
 		Run("UI_MagicBook.Init");
-		Assert.Equal(new[] { "bookleft", "bookright", "pagebeasts[6]" }, Visible("UI_MagicBook"));
+		Assert.Equal(new[] { "bookleft", "bookright", "pagebeasts[6]" }, ShownBy("UI_MagicBook"));
 		Run("UI_MagicBook.OnPageRight");
 		Assert.Null(Shown("shown: UI_MagicBook"));
 		Run("wait 1.3");
-		Assert.Equal(new[] { "bookleft", "pagebeasts[7]" }, Visible("UI_MagicBook"));
+		Assert.Equal(new[] { "bookleft", "pagebeasts[7]" }, ShownBy("UI_MagicBook"));
 		for (int i = 0; i < 7; i++) Run("UI_MagicBook.OnPageLeft\nwait 1.3");
-		Assert.Equal(new[] { "bookright", "pagebeasts[0]" }, Visible("UI_MagicBook"));
+		Assert.Equal(new[] { "bookright", "pagebeasts[0]" }, ShownBy("UI_MagicBook"));
 	}
 
 	[Fact]
