@@ -57,6 +57,12 @@ public abstract class GameTest : IDisposable
 		return line == null ? new string[0] : line.Split(' ');
 	}
 
+	/// <summary>A private field of a script, where nothing public shows the state.</summary>
+	protected static object Field(object o, string name)
+	{
+		return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+	}
+
 	protected static T Get<T>() where T : Component
 	{
 		return Host.Objects.Select(g => g.GetComponent<T>()).First(c => c != null);

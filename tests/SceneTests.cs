@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -155,7 +154,7 @@ public class SceneTests : GameTest
 		Assert.Contains("[keyboard] fail", Said("Gimmic_Keyboard.TextInput あめ\nGimmic_Keyboard.TextCheck"));
 		Assert.Equal("", kb.input.value);
 		Assert.Equal("", kb.input_label.text);
-		Assert.Equal("", typeof(Gimmic_Keyboard).GetField("input_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(kb));
+		Assert.Equal("", Field(kb, "input_text"));
 		Assert.Contains("[keyboard07] clear B", Said("Gimmic_Keyboard_St07.TextInput つき\nGimmic_Keyboard_St07.TextCheck"));
 		kb7.init_text = "?";
 		kb7.input_label.text = "あめ";

@@ -1,17 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class SystemTests : GameTest
 {
-	static object Field(object o, string name)
-	{
-		return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-	}
-
 	static string HintText() { return ((TMPro.TextMeshProUGUI)Field(Get<UI.UIHint>(), "textcontent")).text; }
 
 	static UI.UIHint.Dialog Question() { return (UI.UIHint.Dialog)Field(Get<UI.UIHint>(), "dialog"); }
