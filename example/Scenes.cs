@@ -37,16 +37,36 @@ public static class Scenes
 		for (int n = 1; n <= 8; n++)
 		{
 			int stage = n;
-			Host.RegisterScene("Stage0" + n, () => Stage(stage));
+			Scene("Stage0" + n, () => Stage(stage));
 		}
-		Host.RegisterScene("Openning", Openning);
-		Host.RegisterScene("Select", Select);
-		Host.RegisterScene("NormalEnd", () => { Common(); Fill(Add<NormalEnd>("NormalEnd"), "frames=2"); });
-		Host.RegisterScene("HalfEnd", () => { Common(); Fill(Add<HalfEnd>("HalfEnd"), "texts=4"); });
-		Host.RegisterScene("TrueEnd", () => { Common(); Fill(Add<TrueEnd>("TrueEnd"), "frames=3"); });
-		Host.RegisterScene("Result", Result);
-		Host.RegisterScene("Title", Title);
-		Host.RegisterScene("Keyboard", Keyboard);
+		Scene("Openning", Openning);
+		Scene("Select", Select);
+		Scene("NormalEnd", () => { Common(); Fill(Add<NormalEnd>("NormalEnd"), "frames=2"); });
+		Scene("HalfEnd", () => { Common(); Fill(Add<HalfEnd>("HalfEnd"), "texts=4"); });
+		Scene("TrueEnd", () => { Common(); Fill(Add<TrueEnd>("TrueEnd"), "frames=3"); });
+		Scene("Result", Result);
+		Scene("Title", Title);
+		Scene("Keyboard", Keyboard);
+	}
+
+	/// <summary>Registers a builder; as a scene file does, it leaves no serialized string of the scripts null.</summary>
+	static void Scene(string name, Action build)
+	{
+		Host.RegisterScene(name, () =>
+		{
+			build();
+			foreach (var c in Host.Objects.SelectMany(g => g.GetComponents<Component>()).Where(c => c.GetType().Assembly == typeof(GameManager).Assembly)) Strings(c);
+		});
+	}
+
+	static void Strings(object o)
+	{
+		foreach (var f in Start.Fields(o.GetType()))
+		{
+			var v = f.GetValue(o);
+			if (f.FieldType == typeof(string) && v == null) f.SetValue(o, "");
+			else if (v != null && Start.Nested(f.FieldType)) Strings(v);
+		}
 	}
 
 	/// <summary>What every scene has: the main camera and the audio object. Returns the camera.</summary>
@@ -237,6 +257,11 @@ public static class Scenes
 	{
 		Common();
 		var fade = ScreenFade();
+		// Here the cover's tween plays from black to clear as the scene starts.
+		var cover = fade.obj.GetComponent<TweenColor>();
+		cover.from = Color.black;
+		cover.to = Color.clear;
+		cover.enabled = true;
 		var s = Add<SelectManager>("SelectManager");
 		s.fade = fade;
 		s.stobjs = new UI2DSprite[8];
@@ -274,6 +299,9 @@ public static class Scenes
 		Add<Review>("Review");
 		var pack = Add<OsusumePack>("OsusumePack");
 		Fill(pack);
+		// Shown at rate 4 (3 draws in 9), unless this app, which the phone doesn't have, is installed.
+		Set(pack, "rate", 4);
+		Set(pack, "installed", "com.example.recommended");
 		Place(G(pack, "sprite").AddComponent<BoxCollider2D>());
 		Add<PointManager>("PointManager");
 	}

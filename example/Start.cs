@@ -55,10 +55,23 @@ public static class Start
 		return string.Join("\n", script.Split('\n').Select(Do).Where(o => o.Length > 0));
 	}
 
+	/// <summary>The object of that name with a collider, one that takes taps first; null if none has one.</summary>
+	static GameObject Button(string name)
+	{
+		return Host.Objects.Where(g => g.name == name && (g.GetComponent<Collider>() || g.GetComponent<Collider2D>()))
+			.OrderBy(g => Tappable(g) ? 0 : 1).FirstOrDefault();
+	}
+
+	/// <summary>On a phone a button takes a tap only while it is shown and its collider is on.</summary>
+	static bool Tappable(GameObject g)
+	{
+		var col = g.GetComponent<Collider>();
+		return g.activeInHierarchy && (col ? col.enabled : g.GetComponent<Collider2D>().enabled);
+	}
+
 	static string Click(string name)
 	{
-		var go = Host.Objects.Where(g => g.name == name && (g.GetComponent<Collider>() || g.GetComponent<Collider2D>()))
-			.OrderBy(g => g.activeInHierarchy ? 0 : 1).FirstOrDefault();
+		var go = Button(name);
 		if (go == null) return "error: no collider named " + name;
 		var col = go.GetComponent<Collider>();
 		var b = col ? col.bounds : go.GetComponent<Collider2D>().bounds;
@@ -74,6 +87,8 @@ public static class Start
 		string typeName = target.Substring(0, dot), member = target.Substring(dot + 1);
 		var type = game.GetTypes().Concat(stubs.GetTypes()).FirstOrDefault(t => t.FullName == typeName || t.Name == typeName);
 		if (type == null) return "error: no type " + typeName;
+		var off = args.Select(Button).FirstOrDefault(g => g != null && !Tappable(g));
+		if (off != null) return "[tap] " + off.name + " is off or hidden: it takes no tap";
 		var self = Components().FirstOrDefault(type.IsInstanceOfType);
 		var types = new List<Type>();
 		for (var t = self != null ? self.GetType() : type; t != null; t = t.BaseType) types.Add(t);

@@ -16,7 +16,9 @@ public class OsusumePack : MonoBehaviour {
     private bool view_stat;
     private bool autoshow;
 
+    [SerializeField]
     private int rate;
+    [SerializeField]
     private string installed;
 
     private InstallCheckPlugin ic;

@@ -52,10 +52,10 @@ public class MediaPlayerCtrl : MonoBehaviour
 		StartCoroutine(IPlay());
 	}
 
-	// The movie plays for 5 game seconds (switching its object off stops it, as the engine does).
+	// The movie plays for 10 game seconds (switching its object off stops it, as the engine does).
 	IEnumerator IPlay()
 	{
-		yield return new WaitForSeconds(5f);
+		yield return new WaitForSeconds(10f);
 		System.Console.WriteLine("[movie] end");
 		if (OnEnd != null)
 		{

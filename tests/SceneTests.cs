@@ -39,6 +39,10 @@ public class SceneTests : GameTest
 		Load("Select");
 		Assert.Contains("stagecols[1]", ShownBy("SelectManager"));
 		Assert.DoesNotContain("stagecols[2]", ShownBy("SelectManager"));
+		Run("wait 1");
+		Assert.Equal(0f, Get<SelectManager>().fade.i_fade.color.a);
+		Assert.StartsWith("[tap] Stage03 ", Run("SelectManager.OnStageBtn Stage03\nwait 1"));
+		Assert.StartsWith("Select", Shown("scene"));
 		Run("SelectManager.OnStageBtn Stage02\nwait 1");
 		Assert.StartsWith("Stage02", Shown("scene"));
 		Load("Select");
@@ -106,7 +110,7 @@ public class SceneTests : GameTest
 		Load("Result");
 		Assert.Contains("[audio] play helicopter", Said("wait 12"));
 		Assert.Contains("[movie] play", Out);
-		Run("wait 10.5");
+		Run("wait 15.5");
 		Assert.Contains("btns", ShownBy("Result"));
 		Assert.DoesNotContain("block", ShownBy("Result"));
 		Assert.Contains("[url] http://line-friends.example/", Said("Result.OnLineFriends"));
@@ -116,7 +120,8 @@ public class SceneTests : GameTest
 		Load("Result");
 		Run("wait 17");
 		Assert.Contains("movskip", ShownBy("Result"));
-		Run("Result.OnMovieSkip\nwait 3.3");
+		Run("Result.OnMovieSkip\nwait 5.5");
+		Assert.DoesNotContain("[movie] end", Out.Substring(Out.LastIndexOf("[scene] Result")));
 		Assert.DoesNotContain("mov", ShownBy("Result"));
 		Assert.Contains("btns", ShownBy("Result"));
 	}

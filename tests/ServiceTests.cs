@@ -1,42 +1,44 @@
 using System;
 using System.IO;
-using System.Reflection;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class ServiceTests : GameTest
 {
-	static bool Draw(int rate, int seed)
+	/// <summary>EnableDisplay at the rate the Title scene sets, with the given first draw.</summary>
+	static bool Draw(int draw)
 	{
-		var pack = Get<OsusumePack>();
-		typeof(OsusumePack).GetField("rate", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pack, rate);
+		int seed = Enumerable.Range(0, 1000).First(s => { UnityEngine.Random.InitState(s); return UnityEngine.Random.Range(1, 10) == draw; });
 		UnityEngine.Random.InitState(seed);
-		return pack.EnableDisplay();
+		return Get<OsusumePack>().EnableDisplay();
 	}
 
 	[Fact]
-	public void OsusumePack_WithAdsAndAHighRate_LoadsThePackAndShows()
+	public void OsusumePack_SomeTitleDrawsPass_LoadThePack_DisplayAndCloseIt()
 	{
 		Load("Title");
-		Assert.True(Draw(10, 1));
+		UnityEngine.Random.InitState(1);
+		var answers = Enumerable.Range(0, 9).Select(i => Run("OsusumePack.EnableDisplay")).ToList();
+		Assert.Contains("True", answers);
+		Assert.Contains("False", answers);
 		Assert.Contains("[web] load " + Environment.GetEnvironmentVariable("GAME_SERVER_URL") + "osusume/osusumepack.php?fid=10222&os=android&version=101&unique_id=", Out);
 		Run("OsusumePack.Display");
 		Assert.True(Get<OsusumePack>().ViewStat);
-		Assert.Contains("[web] visible true", Out);
+		Run("OsusumePack.Close");
+		Assert.False(Get<OsusumePack>().ViewStat);
 	}
 
 	[Fact]
 	public void OsusumePack_ShownOnlyWhenTheDrawIsUnderTheRate()
 	{
 		Load("Title");
-		UnityEngine.Random.InitState(5);
-		int draw = UnityEngine.Random.Range(1, 10);
-		Assert.False(Draw(draw, 5));
+		Assert.False(Draw(4));
 		Assert.False(Start.Find("sprite").GetComponent<Collider2D>().enabled);
 		Assert.DoesNotContain("[web] load", Out);
 		Run("OsusumePack.Display");
 		Assert.False(Get<OsusumePack>().ViewStat);
-		Assert.True(Draw(draw + 1, 5));
+		Assert.True(Draw(3));
 	}
 
 	[Fact]

@@ -44,6 +44,14 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
+	public void Stage03_SofaTappedBeforeAnyItem_AnswersWithItsLine()
+	{
+		Load("Stage03");
+		Assert.DoesNotContain("error:", Run("wait 4\nBtnManager.BtnClose\nGameManager.OnScr02Sofa\nGameManager.OnUpSofaUnderKira"));
+		Assert.Equal("ステージ03セリフ 13", Shown("text"));
+	}
+
+	[Fact]
 	public void Stage02_MemoPcCdAndDoorCode_OpenTheDoor()
 	{
 		PlayToTheDoor(2, "item_2_notes");
