@@ -237,6 +237,8 @@ public static class Scenes
 	{
 		Common();
 		var o = Fill(Add<Openning>("Openning"), "opscene=6 op01=4 op02=5 op03=5 op04=5 op05=6 op06=1 beasts=8 btns=6");
+		// The cover between pages starts clear; playing it forward covers the screen.
+		Tween<TweenAlpha>(o.fadechange.gameObject);
 		// Each page's panels sit on that page (opscene[i]), so they go with it; the beasts fly over page 5.
 		foreach (var g in o.beasts) g.transform.SetParent(o.opscene[4].transform);
 		var pages = new[] { o.op01, o.op02, o.op03, o.op04, o.op05, o.op06 };

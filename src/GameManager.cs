@@ -166,10 +166,10 @@ public class GameManager : GameEngine {
 
 		StartCoroutine (top_fade.FadeReverse (duration));
 		StartCoroutine (bottom_fade.FadeReverse (duration));
+		yield return new WaitForSeconds (duration);
 
 		ui.tool.top.obj.SetActive (false);
 		ui.tool.bottom.obj.SetActive (false);
-		yield return new WaitForSeconds (duration);
 	}
 
 	/// <summary>
@@ -401,10 +401,10 @@ public class GameManager : GameEngine {
 					} else {
 						AdInterstitial.IsExclusion = false;
 					}
+				}
 
-					if (AudioController.Instance != null) {
-						AudioController.UnpauseAll (0);
-					}
+				if (AudioController.Instance != null) {
+					AudioController.UnpauseAll (0);
 				}
 			} else {
 				// Audio is paused whenever the app pauses, but only while AdUtility.IsAd is true.

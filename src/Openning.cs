@@ -226,6 +226,8 @@ public class Openning : MonoBehaviour {
 		yield return new WaitForSeconds(0.6f);
 		this.opscene[4].SetActive(false);
 		this.opscene[5].SetActive(true);
+		yield return new WaitForSeconds(0.5f);
+		this.fadechange.PlayReverse();
 		yield return new WaitForSeconds(1.2f);
 		this.op06[0].SetActive(true);
 		yield return new WaitForSeconds(1.2f);

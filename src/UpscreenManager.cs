@@ -101,8 +101,8 @@ public class UpscreenManager : MonoBehaviour
     /// </summary>
     void UpscreenEnable(string screen_name)
     {
-        float OBJx = this.gameObject.transform.localPosition.x;
-        float OBJy = this.gameObject.transform.localPosition.y;
+        float OBJx = this.gameObject.transform.position.x;
+        float OBJy = this.gameObject.transform.position.y;
 
         for (int i = 0; i < objects.Count; i++)
         {

@@ -28,6 +28,7 @@ public class SceneTests : GameTest
 		}
 		Assert.Contains("opscene[5]", ShownBy("Openning"));
 		Assert.Contains("btns[5]", ShownBy("Openning"));
+		Assert.Equal(0f, Get<Openning>().fadechange.value);
 		Run("Openning.OnBtn06\nwait 3.1");
 		Assert.Equal("Stage01 stage_num 1", Shown("scene"));
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -55,6 +56,7 @@ public class SystemTests : GameTest
 	[Fact]
 	public void HintPanelShowsHint1AndHint2AfterTheMovie()
 	{
+		Load("Stage02");
 		Load("Stage03");
 		Run("wait 4\nBtnManager.BtnHintMenuShow");
 		Assert.Contains("hint", Shown("panels"));
@@ -65,6 +67,9 @@ public class SystemTests : GameTest
 		Run("UIHint.OnMovieYes\nwait 3.2");
 		Assert.Contains("[ad] MovieShow", Out);
 		Assert.Equal("stage 3 hint02 placeholder", HintText());
+		// The panel of the stage left behind no longer answers the movie.
+		var movie = (Delegate)typeof(AdInterstitial).GetField("OnMovieEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+		Assert.Single(movie.GetInvocationList());
 	}
 
 	[Fact]

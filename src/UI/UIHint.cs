@@ -62,6 +62,7 @@ namespace UI
 
         void OnDestroy()
         {
+            AdInterstitial.OnMovieEvent -= OnMovieEvent;
             if (AdExtension.Singleton<AdInterstitial>.Instance != null)
             {
                 AdExtension.Singleton<AdInterstitial>.Instance.MovieDispose();
@@ -69,8 +70,7 @@ namespace UI
         }
 
         /// <summary>
-        /// Each call adds another handler to the static movie event that is never removed, so
-        /// repeated Init calls run MovieFinish more than once.
+        /// The handler on the static movie event is added once per panel and removed at destroy.
         /// </summary>
         public void Init()
         {
@@ -81,15 +81,18 @@ namespace UI
 
             stageindex = SceneMerge.GetActiveSceneID();
 
-            AdInterstitial.OnMovieEvent += (movietype, state, log) =>
-            {
-                if (state == AdExtension.MovieState.FINISH)
-                {
-                    MovieFinish();
-                }
-            };
+            AdInterstitial.OnMovieEvent -= OnMovieEvent;
+            AdInterstitial.OnMovieEvent += OnMovieEvent;
 
             StartCoroutine(IDataDL());
+        }
+
+        private void OnMovieEvent(string movietype, AdExtension.MovieState state, string log)
+        {
+            if (state == AdExtension.MovieState.FINISH)
+            {
+                MovieFinish();
+            }
         }
 
         /// <summary>
