@@ -15,6 +15,8 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	static readonly string root = FindRoot();
+	/// <summary>The movie ad's static event, which the hint panels listen to.</summary>
+	protected static readonly FieldInfo MovieEvent = typeof(AdInterstitial).GetField("OnMovieEvent", BindingFlags.Static | BindingFlags.NonPublic);
 	readonly StringWriter output = new StringWriter();
 	readonly TextWriter console = Console.Out;
 
@@ -24,7 +26,7 @@ public abstract class GameTest : IDisposable
 		Host.Reset();
 		PlayerPrefs.DeleteAll();
 		Clear(typeof(EscapeSystem.Session));
-		typeof(AdInterstitial).GetField("OnMovieEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		MovieEvent.SetValue(null, null);
 		AdInterstitial.IsExclusion = false;
 		Console.SetOut(output);
 	}

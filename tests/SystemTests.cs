@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -68,8 +67,7 @@ public class SystemTests : GameTest
 		Assert.Contains("[ad] MovieShow", Out);
 		Assert.Equal("stage 3 hint02 placeholder", HintText());
 		// The panel of the stage left behind no longer answers the movie.
-		var movie = (Delegate)typeof(AdInterstitial).GetField("OnMovieEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-		Assert.Single(movie.GetInvocationList());
+		Assert.Single(((Delegate)MovieEvent.GetValue(null)).GetInvocationList());
 	}
 
 	[Fact]
