@@ -75,7 +75,6 @@ public class ItemManager : MonoBehaviour {
 	/// </summary>
 	public void ChangeItemState(int box_num, string state = "") {
 		Debug.Log (box_state [box_num]);
-		string t = box_state [box_num];
 		// Every highlight is cleared first, so at most one slot is ever highlighted.
 		for (int i = 0; i < item_select.Count; i++) {
 			item_select [i].SetActive (false);

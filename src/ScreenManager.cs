@@ -79,8 +79,7 @@ public class ScreenManager : MonoBehaviour {
 
 		// The previous screen takes the new screen's old position, and the new one moves to the
 		// centre. Moving to the current screen hides it and then shows it again at the centre.
-		Vector3 temp = screen_set [now_screen].transform.localPosition;
-		screen_set [prev_screen].transform.localPosition = temp;
+		screen_set [prev_screen].transform.localPosition = screen_set [now_screen].transform.localPosition;
 		screen_set [prev_screen].SetActive (false);
 		screen_set [now_screen].transform.localPosition = center_pos;
 		screen_set [now_screen].SetActive (true);
