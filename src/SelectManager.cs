@@ -42,12 +42,12 @@ public class SelectManager : MonoBehaviour {
         for (int i = 1; i < 8; i++) {
             if (PlayerPrefs.HasKey("ClearStage" + i)) {
                 stagecols[i].enabled = true;
-                stobjs[i].color = new Color(0f, 0f, 0f, 1f);
+                stobjs[i].color = Color.black;
             }
         }
 
         stagecols[0].enabled = true;
-        stobjs[0].color = new Color(0f, 0f, 0f, 1f);
+        stobjs[0].color = Color.black;
 
         // Entry i shows as cleared when ClearStage(i + 1) exists, which is one key ahead of the
         // unlock loop above.
