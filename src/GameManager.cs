@@ -182,15 +182,13 @@ public class GameManager : GameEngine {
 			RaycastHit hit3d;
 
 			if (Physics.Raycast (ray3d, out hit3d, Mathf.Infinity)) {
-				Transform t = hit3d.transform;
-				Gimmic (t);
+				Gimmic (hit3d.transform);
 			}
 
 			Vector3 mousePos = _camera.ScreenToWorldPoint(Input.mousePosition);
 			Collider2D col2d = Physics2D.OverlapPoint(mousePos);
 			if (col2d) { 
-				Transform t = col2d.transform;
-				Gimmic (null,t);
+				Gimmic (null, col2d.transform);
 			}
 
 		}
@@ -202,22 +200,22 @@ public class GameManager : GameEngine {
 	}
 		
 	protected virtual void Gimmic(Transform obj3d = null, Transform obj2d = null){
-		string g = string.Empty;
-		string g2 = string.Empty;
+		string name3d = string.Empty;
+		string name2d = string.Empty;
 
 		// A 3D hit opens the close-up named like the hit object, but only when no 2D object was
 		// passed.
 		if (obj3d != null && obj2d == null) {
-			g = obj3d.name;
+			name3d = obj3d.name;
 
 			for (int i = 0; i < up_screen.objects.Count; i++) {
-				if (up_screen.objects [i].transform.name == g) {
-					UpscreenShow (g, "upscreen", true);
+				if (up_screen.objects [i].transform.name == name3d) {
+					UpscreenShow (name3d, "upscreen", true);
 				}
 			}
 		}
 		if (obj2d != null) {
-			g2 = obj2d.name;
+			name2d = obj2d.name;
 		}
 	}
 

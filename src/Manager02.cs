@@ -104,15 +104,15 @@ public class Manager02 : GameManager
             {
                 // The number after "PCBtnCol" picks the button, e.g. "PCBtnCol3" toggles
                 // pcbtns[3]; numbers outside the list play no sound and change nothing.
-                var zz = -1;
-                int.TryParse(col2d.Replace("PCBtnCol",string.Empty), out zz);
+                var btn_num = -1;
+                int.TryParse(col2d.Replace("PCBtnCol",string.Empty), out btn_num);
 
-                if (zz >= 0 && zz < st02up.pcbtns.Count)
+                if (btn_num >= 0 && btn_num < st02up.pcbtns.Count)
                 {
                     AudioController.Play("st2_click");
                     // Each tap flips the button's visible state, so a second tap on the same
                     // button turns it back.
-                    st02up.pcbtns[zz].SetActive(!st02up.pcbtns[zz].activeSelf);
+                    st02up.pcbtns[btn_num].SetActive(!st02up.pcbtns[btn_num].activeSelf);
                 }
             }
         }

@@ -78,15 +78,15 @@ public class Manager07 : GameManager
     protected override void Gimmic(Transform obj3d = null, Transform obj2d = null)
     {
         base.Gimmic(obj3d, obj2d);
-        var nam3d = string.Empty;
-        var nam2d = string.Empty;
+        var name3d = string.Empty;
+        var name2d = string.Empty;
         if (obj3d != null)
         {
-            nam3d = obj3d.name;
+            name3d = obj3d.name;
         }
         if (obj2d != null)
         {
-            nam2d = obj2d.name;
+            name2d = obj2d.name;
         }
         
     }
