@@ -77,11 +77,11 @@ public class HintWebView : MonoBehaviour
 	void Start()
 	{
 		// Needs an object tagged "UICamera" with a Camera on it, or Start throws.
-		var mc = GameObject.FindGameObjectWithTag("UICamera").GetComponent<Camera>();
-		var world_pos = mc.WorldToScreenPoint (this.transform.position);
+		var ui_camera = GameObject.FindGameObjectWithTag("UICamera").GetComponent<Camera>();
+		var screen_pos = ui_camera.WorldToScreenPoint (this.transform.position);
 		// Pixel distance from the screen top to this object; e.g. a screen height of 1920 and a
 		// screen y of 1500 give 420.
-		top = Mathf.CeilToInt (Screen.height - world_pos.y);
+		top = Mathf.CeilToInt (Screen.height - screen_pos.y);
 	}
 
 	public void Init(int id)

@@ -28,7 +28,7 @@ public class NormalEndManager : GameManager {
 	/// Count of taps on blackbackbtn. Values 1 to 3 run IBlackAfter with that number. 4 starts the
 	/// result screen.
 	/// </summary>
-	private int bbbtn;
+	private int blackbackcnt;
 	private string line_url;
 
 	protected override IEnumerator Start () {
@@ -174,12 +174,12 @@ public class NormalEndManager : GameManager {
 	}
 	public void OnBlackBackBtn(){
 		AudioController.Play("up");
-		this.bbbtn++;
+		this.blackbackcnt++;
 		this.blackbackbtn.SetActive(false);
-		// bbbtn is never 0 here, so num 0 can only come from step 3. Taps 1 to 3 move through
+		// blackbackcnt is never 0 here, so num 0 can only come from step 3. Taps 1 to 3 move through
 		// label01 to label03. Tap 4 follows num 4 (step 5) and ends the scene.
-		if(this.bbbtn != 4){
-			StartCoroutine(IBlackAfter(this.bbbtn));
+		if(this.blackbackcnt != 4){
+			StartCoroutine(IBlackAfter(this.blackbackcnt));
 		}else{
 			this.label04.PlayReverse();
 			// Shortens label05's fade-out to 1s so the fade to the result screen does not show it

@@ -107,13 +107,13 @@ public class OsusumePack : MonoBehaviour {
     private void SetUniWebViewMargin() {
         // The margins place the web view over the sprite's on-screen bounds. For example, on a
         // screen 1080 pixels wide with bounds max x at 980, the right margin is 100.
-        Vector3 pos = UICamera.mainCamera.WorldToScreenPoint(spritecoll2d.bounds.min);
-        Vector3 pos1 = UICamera.mainCamera.WorldToScreenPoint(spritecoll2d.bounds.max);
+        Vector3 min_pos = UICamera.mainCamera.WorldToScreenPoint(spritecoll2d.bounds.min);
+        Vector3 max_pos = UICamera.mainCamera.WorldToScreenPoint(spritecoll2d.bounds.max);
 
-        var left = (int)pos.x;
-        var bottom = (int)pos.y;
-        var right = Screen.width - (int)pos1.x;
-        var top = Screen.height - (int)pos1.y;
+        var left = (int)min_pos.x;
+        var bottom = (int)min_pos.y;
+        var right = Screen.width - (int)max_pos.x;
+        var top = Screen.height - (int)max_pos.y;
         // The collider is turned off before the load, so it stays off even if the load throws.
         spritecoll2d.enabled = false;
         webviewobj.SetMargins(left, top, right, bottom);
@@ -126,9 +126,8 @@ public class OsusumePack : MonoBehaviour {
         }
     }
     private string GetAccessURL() {
-        string url, fid;
-        fid = "10222";
-        url = PublicMethod.StringBuild(ServerExamination.BaseURL, "osusume/osusumepack.php", "?fid=", fid, "&os=", "android"
+        string fid = "10222";
+        string url = PublicMethod.StringBuild(ServerExamination.BaseURL, "osusume/osusumepack.php", "?fid=", fid, "&os=", "android"
                 , "&version=", "101"
                 , "&unique_id=", Crypt.Decrypt(PlayerPrefs.GetString("クッキー")));
         Debug.Log("ActWebViewURL------>URL：" + url);

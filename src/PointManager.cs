@@ -20,7 +20,7 @@ public class PointManager : MonoBehaviour {
   /// Adds to the stored balance rather than replacing it; a missing "Point" key counts as 0.
   /// </summary>
   public void Change (int point) {
-    int point0 = PlayerPrefs.GetInt("Point", 0);
-    PlayerPrefs.SetInt("Point" ,point0 + point);
+    int now_point = PlayerPrefs.GetInt("Point", 0);
+    PlayerPrefs.SetInt("Point" ,now_point + point);
   }
 }

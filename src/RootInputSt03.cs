@@ -11,8 +11,8 @@ public class RootInputSt03 : MonoBehaviour {
 	
 	public void OnBtn(int num) {
 		AudioController.Play("inputbtn");
-		float roty = btns[num].transform.localEulerAngles.z;
-		btns[num].transform.localEulerAngles = new Vector3(0, 0, roty-90f);
+		float rotz = btns[num].transform.localEulerAngles.z;
+		btns[num].transform.localEulerAngles = new Vector3(0, 0, rotz-90f);
 		pushes[num] += 1;
 		// Wraps so the count matches the four quarter-turn positions, e.g. 3 then 0.
 		if(pushes[num] == 4) {pushes[num] = 0;}

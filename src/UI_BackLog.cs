@@ -27,16 +27,16 @@ public class UI_BackLog : MonoBehaviour
         int count = 0;
         // Characters per line, estimated from fixed-width glyphs; e.g. width 600, fontSize 28,
         // spacingX 2 gives 20. A zero divisor throws.
-        int width = label_log.width / (label_log.fontSize + label_log.spacingX);
+        int line_chars = label_log.width / (label_log.fontSize + label_log.spacingX);
         string text = label_log.text;
         for (int i = 0; i < text.Length; i++)
         {
             if (text[i] != '\n')
             {
                 count++;
-                // A line wraps once count reaches width, and every '\n' also starts a new line;
+                // A line wraps once count reaches line_chars, and every '\n' also starts a new line;
                 // the label height is line count times (fontSize + spacingY).
-                if (count >= width)
+                if (count >= line_chars)
                 {
                     count = 0;
                     line++;

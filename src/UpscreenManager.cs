@@ -101,15 +101,15 @@ public class UpscreenManager : MonoBehaviour
     /// </summary>
     void UpscreenEnable(string screen_name)
     {
-        float OBJx = this.gameObject.transform.position.x;
-        float OBJy = this.gameObject.transform.position.y;
+        float up_x = transform.position.x;
+        float up_y = transform.position.y;
 
         for (int i = 0; i < objects.Count; i++)
         {
             if (screen_name == objects[i].transform.name)
             {
-                float ObjPosz = objects[i].transform.position.z;
-                objects[i].transform.position = new Vector3(OBJx, OBJy, ObjPosz);
+                float obj_z = objects[i].transform.position.z;
+                objects[i].transform.position = new Vector3(up_x, up_y, obj_z);
                 break;
             }
         }

@@ -198,9 +198,9 @@ namespace UI
 
                 if (!Session.GetBoolean(checktag))
                 {
-                    string datalist = index == 1 ? "ヒント2" : "答え";
+                    string tabname = index == 1 ? "ヒント2" : "答え";
 
-                    dialog.Text = string.Format("広告を視聴して\n{0}を見ますか？", datalist);
+                    dialog.Text = string.Format("広告を視聴して\n{0}を見ますか？", tabname);
                     textcontent.text = string.Empty;
                     dialog.IsActive = true;
                 }
