@@ -1,7 +1,6 @@
 // Stand-in for the ad kit (AdManager, AdInterstitial and helpers) of the free build: prints the ads it would show.
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 
 namespace AdExtension
@@ -35,12 +34,7 @@ namespace AdExtension
 	{
 		public static string StringBuild(params object[] objects)
 		{
-			var sb = new StringBuilder();
-			foreach (var o in objects)
-			{
-				sb.Append(o);
-			}
-			return sb.ToString();
+			return string.Concat(objects);
 		}
 	}
 
