@@ -55,7 +55,7 @@ public static class Scenes
 		Host.RegisterScene(name, () =>
 		{
 			build();
-			foreach (var c in Host.Objects.SelectMany(g => g.GetComponents<Component>()).Where(c => c.GetType().Assembly == typeof(GameManager).Assembly)) Strings(c);
+			foreach (var c in Start.Components().Where(c => c.GetType().Assembly == typeof(GameManager).Assembly)) Strings(c);
 		});
 	}
 
@@ -374,10 +374,14 @@ public static class Scenes
 	/// <summary>A tween on g, not playing.</summary>
 	static T Tween<T>(GameObject g) where T : UITweener
 	{
-		var t = g.GetComponent<T>() ?? g.AddComponent<T>();
+		return (T)Still(g.GetComponent<T>() ?? g.AddComponent<T>());
+	}
+
+	/// <summary>Stops a tween; an alpha tween starts from clear.</summary>
+	static UITweener Still(UITweener t)
+	{
 		t.enabled = false;
-		var a = t as TweenAlpha;
-		if (a != null) a.from = 0;
+		if (t is TweenAlpha a) a.from = 0;
 		return t;
 	}
 
@@ -453,12 +457,7 @@ public static class Scenes
 		else if (t == typeof(UITweener)) t = typeof(TweenAlpha);
 		else if (t == typeof(UIWidget) || t == typeof(UIBasicSprite)) t = typeof(UISprite);
 		var c = g.AddComponent(t);
-		var tween = c as UITweener;
-		if (tween != null)
-		{
-			tween.enabled = false;
-			if (tween is TweenAlpha a) a.from = 0;
-		}
+		if (c is UITweener tween) Still(tween);
 		if (c is Collider || c is Collider2D) Place(c);
 		return c;
 	}

@@ -143,7 +143,8 @@ public static class Start
 		return Host.Objects.Where(g => g.name == name).OrderBy(g => g.activeInHierarchy ? 0 : 1).FirstOrDefault();
 	}
 
-	static IEnumerable<Component> Components()
+	/// <summary>Every component of the scene.</summary>
+	public static IEnumerable<Component> Components()
 	{
 		return Host.Objects.SelectMany(g => g.GetComponents<Component>());
 	}
